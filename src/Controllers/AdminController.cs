@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using WatchStoreMvcProject.Models;
+
+namespace WatchStoreMvcProject.Controllers
+{
+    public class AdminController : Controller
+    {
+        watchshopDBEntities7 db = new watchshopDBEntities7();
+        String store = "false";
+        public ActionResult AdminPanel()
+        {
+                return View();
+        }
+
+         public ActionResult InsertProduct()
+        {
+            ViewBag.stored = "";
+            if(store.Equals("true"))
+            {
+                ViewBag.stored = "Prodcur has been successfully stored!";
+                store = "false"; 
+            }
+           
+            return View();
+        }
+
+         public ActionResult UpdateProduct()
+         {
+             return View(db.watch_data.ToList());
+         }
+         public ActionResult DeleteProduct()
+         {
+             return View(db.watch_data.ToList());
+         }
+
+         public JsonResult CheckModelName()
+         {
+             String dt = Request["model_number"];
+             watch_data w3 = new watch_data();
+             if (db.watch_data.Find(dt) == null)
+             {
+                 return Json(true, JsonRequestBehavior.AllowGet);
+             }
+            return Json(false, JsonRequestBehavior.AllowGet);
+         }
+
+         [HttpPost]
+        public ActionResult InsertProduct(watch_data w)
+        {
+            if (ModelState.IsValid)
+            {
+                for (int i = 0; i < Request.Files.Count; i++)
+                {
+                    var file = Request.Files[i];
+                    file.SaveAs(Server.MapPath("~\\img\\" + file.FileName));
+                    w.pic = file.FileName;
+                }
+                db.watch_data.Add(w);
+                db.SaveChanges();
+           
+                store = "true";
+                return RedirectToAction("InsertProduct");
+            }
+
+            return View(w);
+        }
+
+         public ActionResult CheckProductId()
+         {
+             string dt = Request["model"];
+             watch_data w = new watch_data();
+             w = db.watch_data.Find(dt);
+             if (w == null)
+             {
+                 ViewBag.modelError = "Invalid Model number";
+                 return new RedirectResult("~\\Admin\\UpdateProductId");
+             }
+             else
+             {
+                 ViewBag.watchData = w;
+                 return new RedirectResult("~\\Admin\\UpdateProduct");
+             }
+         }
+        [HttpPost]
+         public ActionResult RemoveProduct()
+         {
+             String dt = Request["model"];
+             watch_data w = new watch_data();
+             w = db.watch_data.Find(dt);
+             if(w!=null){
+             db.watch_data.Remove(w);
+             db.SaveChanges();
+             
+             return RedirectToAction("DeleteProduct");
+             }
+             return RedirectToAction("DeleteProduct");
+         }
+
+         public ActionResult Delete()
+         {
+             String dt = Request["id"];
+             watch_data w = db.watch_data.Find(dt);
+             if (w == null)
+             {
+                 return RedirectToAction("AdminPanel");
+             }
+             return View(w);
+         }
+
+         public ActionResult UpdateProductId()
+         {
+             String dt = Request["id"];
+             watch_data w = db.watch_data.Find(dt);
+             if (w == null)
+             {
+                 return RedirectToAction("AdminPanel");
+             }
+             return View(w);
+         }
+
+         [HttpPost]
+         public ActionResult UpdateProductId(watch_data w)
+         {
+             if (ModelState.IsValid)
+             {
+                 for (int i = 0; i < Request.Files.Count; i++)
+                 {
+                     var file = Request.Files[i];
+                     if (file.ContentLength > 0)
+                     {
+                         file.SaveAs(Server.MapPath("~\\img\\" + file.FileName));
+                         w.pic = file.FileName;
+                     }
+                 }
+                 db.Entry(w).State = System.Data.Entity.EntityState.Modified;
+                 db.SaveChanges();
+                 return RedirectToAction("UpdateProduct");
+             }
+             return View(w);
+         }
+
+         public ActionResult DeleteConfirmed()
+         {
+             String dt = Request["id"];
+             watch_data w = db.watch_data.Find(dt);
+             if (w != null)
+             {
+                 db.watch_data.Remove(w);
+                 db.SaveChanges();
+             }
+             return RedirectToAction("DeleteProduct");
+         }
+    }
+}
