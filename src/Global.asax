@@ -1,0 +1,1 @@
+<%@ Application Inherits="WatchStoreMvcProject.MvcApplication" Language="C#" %>
