@@ -1,26 +1,18 @@
 using System.Diagnostics;
-using System.Net;
-using System.Text;
-using Xunit;
 
 namespace WatchStore.Tests
 {
     // Starts the site with start.sh, as the README does, on a copy of src/ with a fresh database; stops it after.
     public class Site : IDisposable
     {
-        readonly Process server;
         readonly string site = Directory.CreateTempSubdirectory("watchstore").FullName;
+        readonly Process server;
 
         public Site()
         {
-            string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
-            Process.Start("cp", new[] { "-r", root + "/src/.", site }).WaitForExit();
-            File.Delete(site + "/App_Data/watchshop.db");
-            var start = new ProcessStartInfo(root + "/start.sh");
-            start.Environment["SITE"] = site;
-            start.Environment["PORT"] = "8090";
-            server = Process.Start(start);
-            for (int i = 0; i < 120 && !Browser().GetAsync("Home/About").ContinueWith(t => t.IsCompletedSuccessfully && t.Result.IsSuccessStatusCode).Result; i++)
+            string root = Path.GetFullPath(AppContext.BaseDirectory + "../../../..");
+            server = Process.Start("bash", new[] { "-c", $"cp -r {root}/src/. {site} && rm -f {site}/App_Data/*.db && SITE={site} PORT=8090 exec {root}/start.sh" });
+            for (int i = 0; i < 120 && !Go("Home/About").ContinueWith(t => t.IsCompletedSuccessfully).Result; i++)
             {
                 Thread.Sleep(1000);
             }
@@ -28,12 +20,42 @@ namespace WatchStore.Tests
 
         public HttpClient Browser()
         {
-            return new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri("http://127.0.0.1:8090/") };
+            return new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8090/") };
         }
 
-        public static Task<HttpResponseMessage> Post(HttpClient browser, string url, string form)
+        public Task<string> Insert(string model, string brand = "Omega")
         {
-            return browser.PostAsync(url, new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded"));
+            return Go("Admin/InsertProduct", Watch(model, brand), model + ".png");
+        }
+
+        public static string Watch(string model, string brand)
+        {
+            return "name=Watch " + model + "&brand=" + brand + "&price=100&size=40&color=Black&description=About&model_number=" + model + "&quantity=1";
+        }
+
+        public Task<string> Register(string uname)
+        {
+            return Go("Home/register", "uname=" + uname + "&fname=F&lname=L&password=pw&s_question=Pet?&s_answer=Rex&email=e@x.y&age=20", uname + ".png");
+        }
+
+        // A GET, or the fields as a multipart POST with the file input pic ("" when none is chosen), in a new browser or the one given.
+        // Gives the path it ends on after the redirects, a space, and the page.
+        public async Task<string> Go(string url, string fields = null, string picture = null, HttpClient browser = null)
+        {
+            browser ??= Browser();
+            var form = new MultipartFormDataContent();
+            foreach (string field in fields?.Split('&') ?? [])
+            {
+                form.Add(new StringContent(field.Split('=').Last()), field.Split('=')[0]);
+            }
+            if (picture != null)
+            {
+                form.Add(new StringContent(picture), "pic");
+                form.Last().Headers.ContentDisposition.FileName = "\"" + picture + "\"";
+            }
+            var page = fields == null ? await browser.GetAsync(url) : await browser.PostAsync(url, form);
+            page.EnsureSuccessStatusCode();
+            return page.RequestMessage.RequestUri.PathAndQuery + " " + await page.Content.ReadAsStringAsync();
         }
 
         public void Dispose()
@@ -41,10 +63,5 @@ namespace WatchStore.Tests
             server.Kill(true);
             Directory.Delete(site, true);
         }
-    }
-
-    [CollectionDefinition("site")]
-    public class SiteCollection : ICollectionFixture<Site>
-    {
     }
 }

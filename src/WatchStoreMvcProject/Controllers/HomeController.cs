@@ -120,7 +120,7 @@ namespace WatchStoreMvcProject.Controllers
                 {
                     HttpPostedFileBase file = Request.Files[i];
                     string fileName = Path.GetFileName(file.FileName);
-                    file.SaveAs(Server.MapPath(@"~\img\" + fileName));
+                    file.SaveAs(Server.MapPath("~/img/" + fileName));
                     // for saving filename
                     u.pic = fileName;
                 }

@@ -1,0 +1,86 @@
+using Xunit;
+
+namespace WatchStore.Tests
+{
+    public class SiteTests(Site site) : IClassFixture<Site>
+    {
+        [Fact]
+        public async Task AboutAndContactShowTheirMessagesInTheLayout()
+        {
+            string about = await site.Go("Home/About");
+            Assert.Contains("Your application description page.", about);
+            Assert.Contains("searchquery", about);
+            Assert.Contains("Your contact page.", await site.Go("Home/contact"));
+        }
+
+        [Fact]
+        public async Task AdminLogsInToThePanelAndOutAndAWrongOrEmptyLoginIsRefused()
+        {
+            HttpClient admin = site.Browser();
+            string panel = await site.Go("Home/login", "uname=admin&password=admin123", browser: admin);
+            Assert.StartsWith("/Admin/AdminPanel ", panel);
+            foreach (string link in new[] { "/Admin/InsertProduct", "/Admin/UpdateProduct", "/Admin/DeleteProduct", "/Home/logout" })
+            {
+                Assert.Contains("\"" + link + "\"", panel);
+            }
+            Assert.Contains(">Login</a>", await site.Go("Home/logout", browser: admin));
+            Assert.Contains("Invalid Username Or Password", await site.Go("Home/login", "uname=admin&password=nope"));
+            Assert.Contains("Invalid Username Or Password", await site.Go("Home/login", "uname=&password="));
+        }
+
+        [Fact]
+        public async Task HomeProductsAndDetailsShowTheWatch()
+        {
+            await site.Insert("LIST1");
+            foreach (string url in new[] { "", "Home/products", "Home/single?id=LIST1" })
+            {
+                Assert.Contains("/img/LIST1.png\" width=\"100\" /> Watch LIST1", await site.Go(url));
+            }
+        }
+
+        [Fact]
+        public async Task RegisteredUserLogsInToProductsAndMissingFieldsGiveTheMessages()
+        {
+            Assert.StartsWith("/Home/login ", await site.Register("reg1"));
+            Assert.EndsWith(" reg1.png", await site.Go("img/reg1.png"));
+            Assert.EndsWith(" false", await site.Go("Home/CheckUserName?uname=reg1"));
+            Assert.StartsWith("/Home/products ", await site.Go("Home/login", "uname=reg1&password=pw"));
+            Assert.Contains("Please upload your picture!", await site.Go("Home/register", "uname=reg2&fname=F&age=20", ""));
+            Assert.EndsWith(" true", await site.Go("Home/CheckUserName?uname=reg2"));
+        }
+
+        [Fact]
+        public async Task ForgottenPasswordIsChangedOnlyWithTheRightAnswer()
+        {
+            await site.Register("fp1");
+            Assert.EndsWith(" \"Pet?\"", await site.Go("Home/getSecrectQesction?uname=fp1"));
+            Assert.EndsWith(" false", await site.Go("Home/getSecrectQesction?uname=nobody"));
+            Assert.StartsWith("/Home/forgetPassword ", await site.Go("Home/forgetPassword", "uname=fp1&s_answer=Max&password=new"));
+            Assert.StartsWith("/Home/products ", await site.Go("Home/login", "uname=fp1&password=pw"));
+            Assert.StartsWith("/Home/login ", await site.Go("Home/forgetPassword", "uname=fp1&s_answer=Rex&password=new"));
+            Assert.StartsWith("/Home/products ", await site.Go("Home/login", "uname=fp1&password=new"));
+        }
+
+        [Fact]
+        public async Task SearchFindsByBrandAndEmptyGoesHome()
+        {
+            await site.Insert("SRCH1", "Zenith");
+            await site.Insert("SRCH2", "Seiko");
+            string found = await site.Go("Home/search", "searchquery=eni");
+            Assert.Contains("model=SRCH1", found);
+            Assert.DoesNotContain("model=SRCH2", found);
+            Assert.StartsWith("/ ", await site.Go("Home/search", "searchquery="));
+        }
+
+        [Fact]
+        public async Task CartNeedsLoginThenChecksOutToAReceipt()
+        {
+            await site.Insert("CART1");
+            Assert.Contains("Please login first to buy a product!", await site.Go("Home/addItemToList?model=CART1"));
+            HttpClient user = site.Browser();
+            await site.Go("Home/login", "uname=admin&password=admin123", browser: user);
+            Assert.Contains("Watch CART1, Omega, 100", await site.Go("Home/addItemToList?model=CART1", browser: user));
+            Assert.Contains("CART1 , ", await site.Go("Home/addToCart", browser: user));
+        }
+    }
+}
