@@ -82,5 +82,40 @@ namespace WatchStore.Tests
             Assert.Contains("Watch CART1, Omega, 100", await site.Go("Home/addItemToList?model=CART1", browser: user));
             Assert.Contains("CART1 , ", await site.Go("Home/addToCart", browser: user));
         }
+
+        [Fact]
+        public async Task InsertStoresTheWatchAndItsPictureButNotWithFieldsMissing()
+        {
+            Assert.Contains("Prodcur has been successfully stored!", await site.Insert("INS1"));
+            Assert.EndsWith(" INS1.png", await site.Go("img/INS1.png"));
+            Assert.EndsWith(" false", await site.Go("Admin/CheckModelName?model_number=INS1"));
+            Assert.Contains("Please upload picture!", await site.Go("Admin/InsertProduct", "name=Half&model_number=INS2", ""));
+            Assert.EndsWith(" true", await site.Go("Admin/CheckModelName?model_number=INS2"));
+        }
+
+        [Fact]
+        public async Task UpdateSavesAndKeepsTheOldPictureWithoutANewOne()
+        {
+            await site.Insert("UPD1");
+            Assert.Contains("/Admin/UpdateProductId?id=UPD1", await site.Go("Admin/UpdateProduct"));
+            Assert.Contains("name=\"pic\" type=\"hidden\" value=\"UPD1.png\"", await site.Go("Admin/UpdateProductId?id=UPD1"));
+            Assert.StartsWith("/Admin/UpdateProduct ", await site.Go("Admin/UpdateProductId", "pic=UPD1.png&" + Site.Watch("UPD1", "Rado"), ""));
+            Assert.Contains("/img/UPD1.png\" width=\"100\" /> Watch UPD1, Rado", await site.Go("Home/products"));
+            Assert.StartsWith("/Admin/AdminPanel ", await site.Go("Admin/UpdateProductId?id=NONE"));
+        }
+
+        [Fact]
+        public async Task DeleteConfirmedAndRemoveProductEachRemoveAWatch()
+        {
+            await site.Insert("DEL1");
+            await site.Insert("DEL2");
+            Assert.Contains("value=\"DEL1\"", await site.Go("Admin/Delete?id=DEL1"));
+            string left = await site.Go("Admin/DeleteConfirmed?id=DEL1");
+            Assert.StartsWith("/Admin/DeleteProduct ", left);
+            Assert.Contains("/Admin/Delete?id=DEL2", left);
+            Assert.DoesNotContain("id=DEL2", await site.Go("Admin/RemoveProduct", "model=DEL2"));
+            Assert.DoesNotContain("id=DEL1", left);
+            Assert.StartsWith("/Admin/AdminPanel ", await site.Go("Admin/Delete?id=NONE"));
+        }
     }
 }

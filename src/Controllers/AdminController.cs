@@ -10,7 +10,7 @@ namespace WatchStoreMvcProject.Controllers
     public class AdminController : Controller
     {
         watchshopDBEntities7 db = new watchshopDBEntities7();
-        String store = "false";
+        static String store = "false";
         public ActionResult AdminPanel()
         {
                 return View();
@@ -56,7 +56,7 @@ namespace WatchStoreMvcProject.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     var file = Request.Files[i];
-                    file.SaveAs(Server.MapPath("~\\img\\" + file.FileName));
+                    file.SaveAs(Server.MapPath("~/img/" + file.FileName));
                     w.pic = file.FileName;
                 }
                 db.watch_data.Add(w);
@@ -132,7 +132,7 @@ namespace WatchStoreMvcProject.Controllers
                      var file = Request.Files[i];
                      if (file.ContentLength > 0)
                      {
-                         file.SaveAs(Server.MapPath("~\\img\\" + file.FileName));
+                         file.SaveAs(Server.MapPath("~/img/" + file.FileName));
                          w.pic = file.FileName;
                      }
                  }
