@@ -1,8 +1,8 @@
 #!/bin/bash
-# Starts WatchStore on http://127.0.0.1:${PORT:-8080}/ : fastcgi-mono-server4 behind nginx. Ctrl-C stops both.
-# SITE (default src) is the built web root; its database is made from App_Data/schema.sql when missing.
+# Serves SITE (default src, built) on http://127.0.0.1:${PORT:-8080}/ with fastcgi-mono-server4 behind nginx; Ctrl-C stops both.
+# The database is made from App_Data/schema.sql when missing.
 cd "$(dirname "$0")"
-site=$(realpath "${SITE:-src}") port=${PORT:-8080} run=$PWD/run/${PORT:-8080}
+site=$(realpath "${SITE:-src}") port=${PORT:-8080} run=$PWD/run/$port
 mkdir -p "$run/tmp" "$site/img"
 [ -f "$site/App_Data/watchshop.db" ] || sqlite3 "$site/App_Data/watchshop.db" < "$site/App_Data/schema.sql"
 sed "s#PORT#$port#; s#FCGI#$((port + 1000))#; s#SITE#$site#" nginx.conf > "$run/nginx.conf"
