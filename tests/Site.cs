@@ -7,6 +7,7 @@ namespace WatchStore.Tests
     {
         readonly string site = Directory.CreateTempSubdirectory("watchstore").FullName;
         readonly Process server;
+        public readonly HttpClient Admin;
 
         public Site()
         {
@@ -16,6 +17,7 @@ namespace WatchStore.Tests
             {
                 Thread.Sleep(1000);
             }
+            Go("Home/login", "uname=admin&password=admin123", browser: Admin = Browser()).Wait();
         }
 
         public HttpClient Browser()
@@ -38,11 +40,11 @@ namespace WatchStore.Tests
             return Go("Home/register", "uname=" + uname + "&fname=F&lname=L&password=pw&s_question=Pet?&s_answer=Rex&email=e@x.y&age=20", uname + ".png");
         }
 
-        // A GET, or the fields as a multipart POST with the file input pic ("" when none is chosen), in a new browser or the one given.
-        // Gives the path it ends on after the redirects, a space, and the page.
+        // A GET, or the fields as a multipart POST with the file input pic ("" for none), in the browser given, else the admin's or a new one.
+        // Gives the path it ends on, a space, and the page.
         public async Task<string> Go(string url, string fields = null, string picture = null, HttpClient browser = null)
         {
-            browser ??= Browser();
+            browser ??= url.StartsWith("Admin") ? Admin : Browser();
             var form = new MultipartFormDataContent();
             foreach (string field in fields?.Split('&') ?? [])
             {

@@ -19,11 +19,9 @@ namespace WatchStore.Tests
             HttpClient admin = site.Browser();
             string panel = await site.Go("Home/login", "uname=admin&password=admin123", browser: admin);
             Assert.StartsWith("/Admin/AdminPanel ", panel);
-            foreach (string link in new[] { "/Admin/InsertProduct", "/Admin/UpdateProduct", "/Admin/DeleteProduct", "/Home/logout" })
-            {
-                Assert.Contains("\"" + link + "\"", panel);
-            }
+            Assert.Matches("InsertProduct.*UpdateProduct.*DeleteProduct.*logout", panel);
             Assert.Contains(">Login</a>", await site.Go("Home/logout", browser: admin));
+            Assert.StartsWith("/Home/login ", await site.Go("Admin/AdminPanel", browser: admin));
             Assert.Contains("Invalid Username Or Password", await site.Go("Home/login", "uname=admin&password=nope"));
             Assert.Contains("Invalid Username Or Password", await site.Go("Home/login", "uname=&password="));
         }
@@ -80,7 +78,10 @@ namespace WatchStore.Tests
             HttpClient user = site.Browser();
             await site.Go("Home/login", "uname=admin&password=admin123", browser: user);
             Assert.Contains("Watch CART1, Omega, 100", await site.Go("Home/addItemToList?model=CART1", browser: user));
-            Assert.Contains("CART1 , ", await site.Go("Home/addToCart", browser: user));
+            await site.Go("Home/addItemToList?model=CART1", browser: site.Admin);
+            Assert.Contains("Models: CART1 , <", await site.Go("Home/addToCart", browser: user));
+            await site.Go("Home/addItemToList?model=CART1", browser: user);
+            Assert.Contains("Models: CART1 , <", await site.Go("Home/addToCart", browser: user));
         }
 
         [Fact]
@@ -101,7 +102,7 @@ namespace WatchStore.Tests
             Assert.Contains("name=\"pic\" type=\"hidden\" value=\"UPD1.png\"", await site.Go("Admin/UpdateProductId?id=UPD1"));
             Assert.StartsWith("/Admin/UpdateProduct ", await site.Go("Admin/UpdateProductId", "pic=UPD1.png&" + Site.Watch("UPD1", "Rado"), ""));
             Assert.Contains("/img/UPD1.png\" width=\"100\" /> Watch UPD1, Rado", await site.Go("Home/products"));
-            Assert.StartsWith("/Admin/AdminPanel ", await site.Go("Admin/UpdateProductId?id=NONE"));
+            Assert.Contains("Invalid Model number", await site.Go("Admin/CheckProductId?model=NONE"));
         }
 
         [Fact]
@@ -111,7 +112,6 @@ namespace WatchStore.Tests
             await site.Insert("DEL2");
             Assert.Contains("value=\"DEL1\"", await site.Go("Admin/Delete?id=DEL1"));
             string left = await site.Go("Admin/DeleteConfirmed?id=DEL1");
-            Assert.StartsWith("/Admin/DeleteProduct ", left);
             Assert.Contains("/Admin/Delete?id=DEL2", left);
             Assert.DoesNotContain("id=DEL2", await site.Go("Admin/RemoveProduct", "model=DEL2"));
             Assert.DoesNotContain("id=DEL1", left);

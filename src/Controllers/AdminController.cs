@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
@@ -11,6 +12,12 @@ namespace WatchStoreMvcProject.Controllers
     {
         watchshopDBEntities7 db = new watchshopDBEntities7();
         static String store = "false";
+         protected override void OnActionExecuting(ActionExecutingContext filterContext)
+         {
+             if (!"admin".Equals(db.userDatas.Find(Session["loginUser"] ?? "")?.category))
+                 filterContext.Result = RedirectToAction("login", "Home");
+         }
+
         public ActionResult AdminPanel()
         {
                 return View();
@@ -56,8 +63,8 @@ namespace WatchStoreMvcProject.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     var file = Request.Files[i];
-                    file.SaveAs(Server.MapPath("~/img/" + file.FileName));
-                    w.pic = file.FileName;
+                    file.SaveAs(Server.MapPath("~/img/" + Path.GetFileName(file.FileName)));
+                    w.pic = Path.GetFileName(file.FileName);
                 }
                 db.watch_data.Add(w);
                 db.SaveChanges();
@@ -76,12 +83,12 @@ namespace WatchStoreMvcProject.Controllers
              w = db.watch_data.Find(dt);
              if (w == null)
              {
-                 ViewBag.modelError = "Invalid Model number";
+                 TempData["modelError"] = "Invalid Model number";
                  return new RedirectResult("~\\Admin\\UpdateProductId");
              }
              else
              {
-                 ViewBag.watchData = w;
+                 TempData["watchData"] = w;
                  return new RedirectResult("~\\Admin\\UpdateProduct");
              }
          }
@@ -132,8 +139,8 @@ namespace WatchStoreMvcProject.Controllers
                      var file = Request.Files[i];
                      if (file.ContentLength > 0)
                      {
-                         file.SaveAs(Server.MapPath("~/img/" + file.FileName));
-                         w.pic = file.FileName;
+                         file.SaveAs(Server.MapPath("~/img/" + Path.GetFileName(file.FileName)));
+                         w.pic = Path.GetFileName(file.FileName);
                      }
                  }
                  db.Entry(w).State = System.Data.Entity.EntityState.Modified;

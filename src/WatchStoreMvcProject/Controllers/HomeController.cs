@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
 using WatchStoreMvcProject.Models;
 
@@ -78,7 +79,7 @@ namespace WatchStoreMvcProject.Controllers
         {
             userData u = new userData();
             u = db.userDatas.Find(u1.uname);
-            if (u !=null && u.password.Equals(u1.password))
+            if (u !=null && Crypto.VerifyHashedPassword(u.password, u1.password ?? ""))
             {
                 Session["loginUser"] = u.uname;
                 ViewBag.loginError = "";
@@ -124,6 +125,7 @@ namespace WatchStoreMvcProject.Controllers
                     // for saving filename
                     u.pic = fileName;
                 }
+                u.password = Crypto.HashPassword(u.password);
                 u.category = "user";
                 u.age = 20; // there is no age field in registeation form
                 // save in db
@@ -151,7 +153,7 @@ namespace WatchStoreMvcProject.Controllers
             u = db.userDatas.Find(u1.uname);
             if (u != null && u.s_answer.Equals(u1.s_answer) && !string.IsNullOrEmpty(u1.password))
             {
-                u.password = u1.password;
+                u.password = Crypto.HashPassword(u1.password);
                 db.Entry(u).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
                 return RedirectToAction("login");
@@ -191,6 +193,7 @@ namespace WatchStoreMvcProject.Controllers
             }
             w.price = total;
             w.model_number = models;
+            li1.Clear();
                
             return View(w);
         }
@@ -253,7 +256,7 @@ namespace WatchStoreMvcProject.Controllers
         }
 
         // list to store m,no of users selected products
-        static List<watch_data> li1 = new List<watch_data>();
+        List<watch_data> li1 => (List<watch_data>)(Session["cart"] ?? (Session["cart"] = new List<watch_data>()));
         static String loginMsg = "false";
 
     }
