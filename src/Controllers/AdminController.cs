@@ -63,8 +63,8 @@ namespace WatchStoreMvcProject.Controllers
                 for (int i = 0; i < Request.Files.Count; i++)
                 {
                     var file = Request.Files[i];
-                    file.SaveAs(Server.MapPath("~/img/" + Path.GetFileName(file.FileName)));
                     w.pic = Path.GetFileName(file.FileName);
+                    file.SaveAs(Server.MapPath("~/img/" + w.pic));
                 }
                 db.watch_data.Add(w);
                 db.SaveChanges();
@@ -139,8 +139,8 @@ namespace WatchStoreMvcProject.Controllers
                      var file = Request.Files[i];
                      if (file.ContentLength > 0)
                      {
-                         file.SaveAs(Server.MapPath("~/img/" + Path.GetFileName(file.FileName)));
                          w.pic = Path.GetFileName(file.FileName);
+                         file.SaveAs(Server.MapPath("~/img/" + w.pic));
                      }
                  }
                  db.Entry(w).State = System.Data.Entity.EntityState.Modified;
