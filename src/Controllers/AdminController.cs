@@ -47,7 +47,6 @@ namespace WatchStoreMvcProject.Controllers
          public JsonResult CheckModelName()
          {
              String dt = Request["model_number"];
-             watch_data w3 = new watch_data();
              if (db.watch_data.Find(dt) == null)
              {
                  return Json(true, JsonRequestBehavior.AllowGet);
@@ -79,8 +78,7 @@ namespace WatchStoreMvcProject.Controllers
          public ActionResult CheckProductId()
          {
              string dt = Request["model"];
-             watch_data w = new watch_data();
-             w = db.watch_data.Find(dt);
+             watch_data w = db.watch_data.Find(dt);
              if (w == null)
              {
                  TempData["modelError"] = "Invalid Model number";
@@ -96,8 +94,7 @@ namespace WatchStoreMvcProject.Controllers
          public ActionResult RemoveProduct()
          {
              String dt = Request["model"];
-             watch_data w = new watch_data();
-             w = db.watch_data.Find(dt);
+             watch_data w = db.watch_data.Find(dt);
              if(w!=null){
              db.watch_data.Remove(w);
              db.SaveChanges();

@@ -27,8 +27,7 @@ namespace WatchStoreMvcProject.Controllers
         public ActionResult single()
         {
             string model = Request["id"];
-            dynamic watchlist = db.watch_data.ToList();
-            ViewBag.watchlist = watchlist;
+            ViewBag.watchlist = db.watch_data.ToList();
             watch_data w = db.watch_data.Find(model);
             return View(w);
         }
@@ -77,8 +76,7 @@ namespace WatchStoreMvcProject.Controllers
         [HttpPost]
         public ActionResult login(userData u1)
         {
-            userData u = new userData();
-            u = db.userDatas.Find(u1.uname);
+            userData u = db.userDatas.Find(u1.uname);
             if (u !=null && Crypto.VerifyHashedPassword(u.password, u1.password ?? ""))
             {
                 Session["loginUser"] = u.uname;
@@ -149,8 +147,7 @@ namespace WatchStoreMvcProject.Controllers
         [HttpPost]
         public ActionResult forgetPassword(userData u1)
         {
-            userData u = new userData();
-            u = db.userDatas.Find(u1.uname);
+            userData u = db.userDatas.Find(u1.uname);
             if (u != null && u.s_answer.Equals(u1.s_answer) && !string.IsNullOrEmpty(u1.password))
             {
                 u.password = Crypto.HashPassword(u1.password);
@@ -246,9 +243,7 @@ namespace WatchStoreMvcProject.Controllers
             tran.product_quantity = count;
             tran.product_price = price_total;
             // save date and time
-            DateTime now = DateTime.Now;
-            String str = now.ToString();
-            tran.dateTime = str;
+            tran.dateTime = DateTime.Now.ToString();
             tranDb.transections.Add(tran);
             tranDb.SaveChanges();
             return RedirectToAction("showRecepit");
