@@ -46,8 +46,8 @@ namespace WatchStoreMvcProject.Controllers
 
          public JsonResult CheckModelName()
          {
-             String dt = Request["model_number"];
-             if (db.watch_data.Find(dt) == null)
+             String model = Request["model_number"];
+             if (db.watch_data.Find(model) == null)
              {
                  return Json(true, JsonRequestBehavior.AllowGet);
              }
@@ -77,8 +77,8 @@ namespace WatchStoreMvcProject.Controllers
 
          public ActionResult CheckProductId()
          {
-             string dt = Request["model"];
-             watch_data w = db.watch_data.Find(dt);
+             string model = Request["model"];
+             watch_data w = db.watch_data.Find(model);
              if (w == null)
              {
                  TempData["modelError"] = "Invalid Model number";
@@ -93,8 +93,8 @@ namespace WatchStoreMvcProject.Controllers
         [HttpPost]
          public ActionResult RemoveProduct()
          {
-             String dt = Request["model"];
-             watch_data w = db.watch_data.Find(dt);
+             String model = Request["model"];
+             watch_data w = db.watch_data.Find(model);
              if(w!=null){
              db.watch_data.Remove(w);
              db.SaveChanges();
@@ -106,8 +106,8 @@ namespace WatchStoreMvcProject.Controllers
 
          public ActionResult Delete()
          {
-             String dt = Request["id"];
-             watch_data w = db.watch_data.Find(dt);
+             String model = Request["id"];
+             watch_data w = db.watch_data.Find(model);
              if (w == null)
              {
                  return RedirectToAction("AdminPanel");
@@ -117,8 +117,8 @@ namespace WatchStoreMvcProject.Controllers
 
          public ActionResult UpdateProductId()
          {
-             String dt = Request["id"];
-             watch_data w = db.watch_data.Find(dt);
+             String model = Request["id"];
+             watch_data w = db.watch_data.Find(model);
              if (w == null)
              {
                  return RedirectToAction("AdminPanel");
@@ -149,8 +149,8 @@ namespace WatchStoreMvcProject.Controllers
 
          public ActionResult DeleteConfirmed()
          {
-             String dt = Request["id"];
-             watch_data w = db.watch_data.Find(dt);
+             String model = Request["id"];
+             watch_data w = db.watch_data.Find(model);
              if (w != null)
              {
                  db.watch_data.Remove(w);

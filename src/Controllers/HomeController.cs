@@ -102,8 +102,8 @@ namespace WatchStoreMvcProject.Controllers
 
         public JsonResult CheckUserName()
         {
-            string aname = Request["uname"];
-            if (db.userDatas.Find(aname) != null)
+            string uname = Request["uname"];
+            if (db.userDatas.Find(uname) != null)
                 return Json(false, JsonRequestBehavior.AllowGet);
             else
                 return Json(true, JsonRequestBehavior.AllowGet);
@@ -182,15 +182,15 @@ namespace WatchStoreMvcProject.Controllers
             watch_data w = new watch_data();
             int total = 0;
             string models = "";
-            w.quantity = li1.Count();
-            foreach (watch_data wa in li1)
+            w.quantity = cart.Count();
+            foreach (watch_data wa in cart)
             {
                 models = models + wa.model_number + " , ";
                 total = total + wa.price;
             }
             w.price = total;
             w.model_number = models;
-            li1.Clear();
+            cart.Clear();
                
             return View(w);
         }
@@ -210,7 +210,7 @@ namespace WatchStoreMvcProject.Controllers
                 watch_data w = db.watch_data.Find(model);
                 if (w != null)
                 {
-                    li1.Add(w);
+                    cart.Add(w);
                     return RedirectToAction("addCart", w);
                 }
                 else
@@ -226,11 +226,11 @@ namespace WatchStoreMvcProject.Controllers
 
         public ActionResult addToCart()
         {
-            int count = li1.Count();
+            int count = cart.Count();
             // get all models
             string models = "";
             int price_total = 0;
-            foreach (watch_data wa in li1)
+            foreach (watch_data wa in cart)
             {
                 models = models + wa.model_number + ",";
                 price_total = price_total + wa.price;
@@ -251,7 +251,7 @@ namespace WatchStoreMvcProject.Controllers
         }
 
         // list to store m,no of users selected products
-        List<watch_data> li1 => (List<watch_data>)(Session["cart"] ?? (Session["cart"] = new List<watch_data>()));
+        List<watch_data> cart => (List<watch_data>)(Session["cart"] ?? (Session["cart"] = new List<watch_data>()));
         static String loginMsg = "false";
 
     }
